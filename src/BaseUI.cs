@@ -1,0 +1,38 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.SceneManagement;
+
+public class BaseUI : MonoBehaviour
+{
+	// Use this for initialization
+	void Start ()
+	{
+	
+	}
+	
+	// Update is called once per frame
+	void Update ()
+	{
+	
+	}
+
+	/// <summary>
+	/// Scene names passed to LoadScene must match scenes added to the build settings.
+	/// </summary>
+	public void Main()
+	{
+		SceneManager.LoadScene ("MainMenu");
+	}
+	public void Restart()
+	{
+	}
+	public void Resume()
+	{
+		Time.timeScale = 1;
+	}
+
+	public void Next()
+	{
+		SceneManager.LoadScene ("Gameplay");
+	}
+}

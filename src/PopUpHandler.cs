@@ -1,0 +1,71 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class PopUpHandler : MonoBehaviour
+{
+	public PopUpType CurrentPopUp;
+	public string[] LevelDescription;
+	public string[] LevelComplete;
+	public string[] LevelFailed;
+	public string[] GenerateWave;
+	public Text DescriptionTxt;
+	public Text headingTxt;
+	private UIController uicontroller;
+	// Use this for initialization
+	void Start ()
+	{
+		uicontroller = FindObjectOfType<UIController> ();
+	}
+	
+	// Update is called once per frame
+	void Update ()
+	{
+	
+	}
+
+	/// <summary>
+	/// Every popup type freezes the game with timeScale 0 until OkPressed sets it back to 1. The
+	/// int form of Random.Range excludes its upper bound, so any entry can be picked. An empty text
+	/// array makes the index throw.
+	/// </summary>
+	public void showDescription(){
+		if(CurrentPopUp == PopUpType.LevelDescription){
+			headingTxt.text = "Level Objective";
+			Time.timeScale = 0;
+		} else if(CurrentPopUp == PopUpType.LevelComplete){
+			headingTxt.text = "Level Completed!!";
+			string temp;
+			int i = Random.Range (0, LevelComplete.Length);
+			temp = LevelComplete [i];
+			DescriptionTxt.text = temp.ToString ();
+			Time.timeScale = 0;
+		} else if(CurrentPopUp == PopUpType.LevelFailed){
+			headingTxt.text = "Level Failed!!";
+			string temp;
+			int i = Random.Range (0, this.LevelFailed.Length);
+			temp = this.LevelFailed [i];
+			DescriptionTxt.text = temp.ToString ();
+			Time.timeScale = 0;
+		} else if (CurrentPopUp == PopUpType.GenerateWave){
+			headingTxt.text = "Hurry Up!";
+			string temp;
+			int i = Random.Range (0, GenerateWave.Length);
+			temp = GenerateWave [i];
+			DescriptionTxt.text = temp.ToString ();
+			Time.timeScale = 0;
+		}
+	}
+
+	public void OkPressed(){
+		popUp.SetActive (false);
+		Time.timeScale = 1;
+	}
+	public enum PopUpType{
+		LevelDescription,
+		LevelComplete,
+		LevelFailed,
+		GenerateWave
+	};
+
+	public GameObject popUp;
+}
