@@ -22,17 +22,22 @@ public class BaseUI : MonoBehaviour
 	public void Main()
 	{
 		SceneManager.LoadScene ("MainMenu");
+		Singleton<GameController>.Instance.soundController.playSound (0);
 	}
 	public void Restart()
 	{
+		Application.LoadLevel (Application.loadedLevel);
+		Singleton<GameController>.Instance.soundController.playSound (0);
 	}
 	public void Resume()
 	{
 		Time.timeScale = 1;
+		Singleton<GameController>.Instance.soundController.playSound (0);
 	}
 
 	public void Next()
 	{
-		SceneManager.LoadScene ("Gameplay");
+		SceneManager.LoadScene ("GamePlay");
+		Singleton<GameController>.Instance.soundController.playSound (0);
 	}
 }
