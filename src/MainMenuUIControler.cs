@@ -44,6 +44,7 @@ public class MainMenuUIControler : MonoBehaviour
 
 	public void crossPress(){
 		rewardedPopUp.SetActive(false);
+		Singleton<GameController>.Instance.soundController.playSound (0);
 	}
 	
 	// Update is called once per frame

@@ -59,6 +59,7 @@ public class PopUpHandler : MonoBehaviour
 	public void OkPressed(){
 		popUp.SetActive (false);
 		Time.timeScale = 1;
+		Singleton<GameController>.Instance.soundController.playSound (0);
 	}
 	public enum PopUpType{
 		LevelDescription,

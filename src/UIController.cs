@@ -62,6 +62,7 @@ public class UIController : MonoBehaviour
 		player.transform.position = currentlevelmeta.playerPos.transform.position;
 		player.gameObject.GetComponent<Rigidbody> ().isKinematic = true;
 		Invoke ("releasePlayer", 1.0f);
+		Singleton<GameController>.Instance.soundController.playSound (0);
 	}
 	private void releasePlayer(){
 		player.gameObject.GetComponent<Rigidbody> ().isKinematic = false;
@@ -140,6 +141,7 @@ public class UIController : MonoBehaviour
 			rewarededPopUp.SetActive (true);
 			rewardedFail.text = "Check your internet connection and Try Again!!";
 		}
+		Singleton<GameController>.Instance.soundController.playSound (0);
 	}
 	private void AdCallbackhandler(ShowResult result)
 	{
