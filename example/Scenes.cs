@@ -129,7 +129,10 @@ public static class Scenes
 		ui.rewardedFail = Add<Text> ("rewarded fail", ui.rewarededPopUp);
 
 		PopUpHandler popUps = Add<PopUpHandler> ("PopUpHandler");
-		popUps.LevelDescription = new string[] { "Reach the finish line.", "Stay on the road." };
+		popUps.LevelDescription = new string[10];
+		for (int i = 0; i < 10; i++) {
+			popUps.LevelDescription [i] = "Reach the finish line of level " + (i + 1) + ".";
+		}
 		popUps.LevelComplete = new string[] { "Well driven!", "What a finish!" };
 		popUps.LevelFailed = new string[] { "Try again!", "So close!" };
 		popUps.GenerateWave = new string[] { "Time is running out!", "Drive faster!" };

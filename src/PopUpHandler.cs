@@ -31,6 +31,7 @@ public class PopUpHandler : MonoBehaviour
 	public void showDescription(){
 		if(CurrentPopUp == PopUpType.LevelDescription){
 			headingTxt.text = "Level Objective";
+			DescriptionTxt.text = LevelDescription [LevelSelection.currenSelectedLevel - 1];
 			Time.timeScale = 0;
 		} else if(CurrentPopUp == PopUpType.LevelComplete){
 			headingTxt.text = "Level Completed!!";

@@ -106,6 +106,7 @@ public class UIController : MonoBehaviour
 		Application.LoadLevel (Application.loadedLevel);
 		ConsoliAds.Instance.ShowAd (0);
 		Singleton<GameController>.Instance.soundController.playSound (0);
+		Time.timeScale = 1;
 	}
 	public void Resume()
 	{

@@ -126,8 +126,10 @@ public class GamePlayTests : GameTest
 		Assert.Equal (1, Time.timeScale);
 		Assert.NotSame (before, before = Find<GameSceneController> ());
 		Assert.Same (before._levels.Levels [1], Find<LevelOrganizer> ());
+		Time.timeScale = 0;
 		Press (Find<UIController> ().Restart);
 		Assert.NotSame (before, Find<GameSceneController> ());
+		Assert.Equal (1, Time.timeScale);
 		Time.timeScale = 0;
 		Press (Find<UIController> ().Home);
 		Assert.Equal ("MainMenu", Scene);
@@ -137,10 +139,11 @@ public class GamePlayTests : GameTest
 	[Fact]
 	public void EachPopUpFreezesTimeUntilOk ()
 	{
-		GameSceneController game = PlayLevel (1, 0);
+		GameSceneController game = PlayLevel (2, 0);
 		PopUpHandler popUps = Find<PopUpHandler> ();
 		game.ShowLevelDescription ();
 		Assert.Equal ("Level Objective", popUps.headingTxt.text);
+		Assert.Equal (popUps.LevelDescription [1], popUps.DescriptionTxt.text);
 		Assert.True (game.GamePopUp.activeSelf);
 		Assert.Equal (0, Time.timeScale);
 		Press (popUps.OkPressed);
