@@ -113,11 +113,11 @@ public class GameSceneController : MonoBehaviour
 		}
 
 		playerCamera[curSelectedCar].SetActive (true);
-		RCC_CarControllerV3 alltogether = FindObjectOfType<RCC_CarControllerV3> ();
-		if (alltogether != null) {
+		RCC_CarControllerV3 playerCar = FindObjectOfType<RCC_CarControllerV3> ();
+		if (playerCar != null) {
 			// A kinematic body is no longer moved by physics, so the car stays put while the
 			// finish camera shows.
-			alltogether.gameObject.GetComponent<Rigidbody> ().isKinematic = true;
+			playerCar.gameObject.GetComponent<Rigidbody> ().isKinematic = true;
 		}
 		StartCoroutine (showGameCompleteUI ());
 	}

@@ -56,8 +56,8 @@ public class MainMenuUIControler : MonoBehaviour
 	}
 
 	void updateCoins(){
-		int price = PlayerPrefs.GetInt ("totalCoins",0);
-		totalScore.text = price.ToString();
+		int coins = PlayerPrefs.GetInt ("totalCoins",0);
+		totalScore.text = coins.ToString();
 	}
 
 	public void ButtonClick(string name)

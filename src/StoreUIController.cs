@@ -70,8 +70,8 @@ public class StoreUIController : MonoBehaviour
 	/// reads.
 	/// </summary>
 	public void purchaseCar(){
-		int price = PlayerPrefs.GetInt ("totalCoins", 0);
-		if(price < carPrices[currentSelectedCar]){
+		int totalCoins = PlayerPrefs.GetInt ("totalCoins", 0);
+		if(totalCoins < carPrices[currentSelectedCar]){
 			print ("u dont have enough amount!!");
 		}
 		else if (currentSelectedCar == 1) {
