@@ -35,24 +35,15 @@ public class PopUpHandler : MonoBehaviour
 			Time.timeScale = 0;
 		} else if(CurrentPopUp == PopUpType.LevelComplete){
 			headingTxt.text = "Level Completed!!";
-			string temp;
-			int i = Random.Range (0, LevelComplete.Length);
-			temp = LevelComplete [i];
-			DescriptionTxt.text = temp.ToString ();
+			DescriptionTxt.text = LevelComplete [Random.Range (0, LevelComplete.Length)];
 			Time.timeScale = 0;
 		} else if(CurrentPopUp == PopUpType.LevelFailed){
 			headingTxt.text = "Level Failed!!";
-			string temp;
-			int i = Random.Range (0, this.LevelFailed.Length);
-			temp = this.LevelFailed [i];
-			DescriptionTxt.text = temp.ToString ();
+			DescriptionTxt.text = LevelFailed [Random.Range (0, LevelFailed.Length)];
 			Time.timeScale = 0;
 		} else if (CurrentPopUp == PopUpType.GenerateWave){
 			headingTxt.text = "Hurry Up!";
-			string temp;
-			int i = Random.Range (0, GenerateWave.Length);
-			temp = GenerateWave [i];
-			DescriptionTxt.text = temp.ToString ();
+			DescriptionTxt.text = GenerateWave [Random.Range (0, GenerateWave.Length)];
 			Time.timeScale = 0;
 		}
 	}
